@@ -1,0 +1,17 @@
+namespace GooglePlayGames.BasicApi {
+    /// <summary>
+    /// Valid is the only positive member; the failures are negative.
+    /// </summary>
+    public enum UIStatus
+    {
+        Valid = 1,
+        InternalError = -2,
+        NotAuthorized = -3,
+        VersionUpdateRequired = -4,
+        Timeout = -5,
+        UserClosedUI = -6,
+        UiBusy = -12,
+        LeftRoom = -18,
+
+    }
+}
