@@ -1,6 +1,4 @@
 using System;
-using PathologicalGames;
-using Rewired;
 using UnityEngine;
 
 /// <summary>

@@ -3,7 +3,6 @@ using LitJson;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using Phoenix.CommandSystem;
 
 /// <summary>
 /// Barrier between the LeftPoint and RightPoint children: a trigger collider plus spaced fence and
@@ -63,14 +62,12 @@ public class TrapScript : LevelSerializable, IRestartable {
 	};
 
 	/// <summary>
-	/// Needs children named LeftPoint, RightPoint and Collider. The animator array is sized here,
-	/// before InitMist recomputes NumSpritesToSpawn.
+	/// Needs children named LeftPoint, RightPoint and Collider.
 	/// </summary>
 	void Awake () {
 		pointA = transform.FindChild("LeftPoint");
 		pointB = transform.FindChild("RightPoint");
 		colObj = transform.FindChild("Collider").gameObject;
-		fenceAnimators = new Animator[NumSpritesToSpawn];
 	}
 
 	void Start () {
@@ -160,6 +157,7 @@ public class TrapScript : LevelSerializable, IRestartable {
 
 
 		_fenceList.Add (sr);
+		fenceAnimators[fenceIndex] = fencePiece.GetComponent<Animator>();
 	}
 
 	void SpawnMist(float spawnProportion, Vector2 pos){
@@ -224,6 +222,7 @@ public class TrapScript : LevelSerializable, IRestartable {
 		// One piece per 0.4 units, capped at 6 and spread over the full length: length 2 gives 5
 		// pieces 0.5 apart, and length 4 gives 6 pieces 0.8 apart.
 		NumSpritesToSpawn = Mathf.Min (Mathf.RoundToInt (length / 0.4f), MaxMistCount);
+		fenceAnimators = new Animator[NumSpritesToSpawn];
 		float dist = length / (NumSpritesToSpawn-1);
 
 		Vector2 pointACopy = pointA.position;

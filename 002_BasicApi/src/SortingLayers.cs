@@ -1,0 +1,5 @@
+public static class SortingLayers
+{
+    public const string UI = "UI";
+    public const string FOREGROUND = "Foreground";
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class TrapButtonScript : MonoBehaviour
+{
+    public enum SpriteType
+    {
+        GREEN,
+        YELLOW,
+        ORANGE
+    }
+}

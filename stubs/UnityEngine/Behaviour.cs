@@ -1,0 +1,13 @@
+// Stand-in for Unity's Behaviour: a component that can be switched off.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        public bool enabled = true;
+
+        public bool isActiveAndEnabled
+        {
+            get { return enabled && gameObject.activeInHierarchy; }
+        }
+    }
+}

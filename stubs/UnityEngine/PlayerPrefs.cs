@@ -1,0 +1,45 @@
+// Stand-in for Unity's PlayerPrefs: kept in memory.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public static class PlayerPrefs
+    {
+        private static readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+
+        public static bool HasKey(string key)
+        {
+            return _values.ContainsKey(key);
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            _values[key] = value;
+        }
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            return _values.TryGetValue(key, out object value) && value is int i ? i : defaultValue;
+        }
+
+        public static void SetString(string key, string value)
+        {
+            _values[key] = value;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return _values.TryGetValue(key, out object value) && value is string s ? s : defaultValue;
+        }
+
+        public static void DeleteKey(string key)
+        {
+            _values.Remove(key);
+        }
+
+        public static void DeleteAll()
+        {
+            _values.Clear();
+        }
+    }
+}

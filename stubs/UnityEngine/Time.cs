@@ -1,0 +1,11 @@
+// Stand-in for Unity's Time: set by the frame loop.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; internal set; }
+        public static float unscaledDeltaTime { get; internal set; }
+        public static float time { get; internal set; }
+        public static int frameCount { get; internal set; }
+    }
+}
