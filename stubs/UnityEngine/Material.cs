@@ -10,6 +10,7 @@ namespace UnityEngine
 
         public Material(Shader shader)
         {
+            color = Color.white;
         }
 
         public Material(Material source)

@@ -3,10 +3,11 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
+        private static readonly Material DefaultMaterial = new Material(Shader.Find("Sprites/Default"));
         private bool _ownsMaterial;
 
         public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get; set; }
+        public Material sharedMaterial { get; set; } = DefaultMaterial;
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
 
