@@ -13,7 +13,7 @@ public class DropdownTests : SceneTest
         Add<RectTransform>("Content", default, root);
         BetterDropdown menu = root.gameObject.AddComponent<BetterDropdown>();
         menu.Item = EngineHost.NewPrefab("Item");
-        menu.Item.AddComponent<LayoutElement>();
+        menu.Item.AddComponent<LayoutElement>().preferredHeight = 30;
         menu.Item.AddComponent<T>();
         Add<Toggle>("Toggle", default, menu.Item.transform).gameObject.AddComponent<Text>();
         return menu;
@@ -38,6 +38,7 @@ public class DropdownTests : SceneTest
         DropdownMenuItem[] items = menu.MenuItems;
         Toggle[] t = menu.GetComponentsInChildren<Toggle>(true);
         Assert.Equal(3, inits);
+        Assert.Equal(90, menu.transform.Find("Content").GetComponent<RectTransform>().sizeDelta.y);
         Assert.Equal("o0Normal o1Bold o2Normal", Labels(menu));
         Assert.Same(items[1], menu.CurrItem);
         Assert.True(t[1].isOn && !t[2].isOn);

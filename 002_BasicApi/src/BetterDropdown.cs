@@ -116,7 +116,7 @@ public class BetterDropdown : MonoBehaviour {
 		}
 
 		// Ad this after the menu items are added.
-		content.sizeDelta = new Vector2 (content.sizeDelta.x, toSelect * menuItemHeight);
+		content.sizeDelta = new Vector2 (content.sizeDelta.x, idx * menuItemHeight);
 	}
 
 	/// <summary>
