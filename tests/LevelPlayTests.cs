@@ -21,7 +21,7 @@ public class LevelPlayTests : SceneTest
         return keys;
     }
 
-    public static void Draw(BeeScript bee)
+    internal static void Draw(BeeScript bee)
     {
         bee.OnSelected(true);
         bee.AddManualPoint(bee.transform.position + 2 * Vector3.up, out Vector3 end);
