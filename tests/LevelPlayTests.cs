@@ -97,6 +97,11 @@ public class LevelPlayTests : SceneTest
         Assert.Equal(0.94f, bar.material.GetFloat("_SecThreshold"), 3);
         EngineHost.Frames(30);
         Assert.Equal(0.8f, bar.material.GetFloat("_SecThreshold"), 0.01f);
+        game.Play();
+        EngineHost.Frames(5);
+        Assert.True(game.IsMoving());
+        Assert.Equal("80 0", energy.text + " " + cost.text);
+        Assert.Equal(0.8f, bar.material.GetFloat("_SecThreshold"), 0.01f);
         game.blanc = 50;
         EngineHost.Frames(5);
         Assert.NotEqual(Color.white, bar.color);
@@ -132,6 +137,7 @@ public class LevelPlayTests : SceneTest
         bool over = false;
         game.OnGameOverPostFade += () => over = true;
         EngineHost.Frames(2);
+        Set(game, "_midpointCount", 1);
         trap.ActivateTrap();
         Draw(blue);
         game.Play();
@@ -141,6 +147,7 @@ public class LevelPlayTests : SceneTest
         EngineHost.Frames(30);
         Assert.True(over && PPrefWrapper.HasKey(PlayerPrefString.RESTARTLEVEL) && game.GetCanDraw() && game.blanc == 100);
         Assert.Equal(new Vector3(-4, -2), blue.transform.position);
+        Assert.Equal(0, Get<int>(game, "_midpointCount"));
         Assert.False(trap.bIsActivated || cursor.color.a > 0);
         EngineHost.Frames(30);
         Assert.Equal(0, fade.color.a);

@@ -41,7 +41,7 @@ public class MenuTests : SceneTest
         Set(credits, "creditsObj", names.gameObject);
         Set(credits, "speed", 5f);
         Set(credits, "dist", 10f);
-        Add<UIDisplayScript>("UI").AddExistingCanvas(credits);
+        Add<UIDisplayScript>("UI");
         EngineHost.Frames(50);
         Assert.InRange(names.position.y, 1f, 9.9f);
         Press("key:Escape");

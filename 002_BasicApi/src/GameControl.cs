@@ -132,11 +132,11 @@ public class GameControl : Singleton<GameControl>
     }
 
     /// <summary>
-    /// Every bee's path length times the cost per unit.
+    /// Every bee's path length times the cost per unit; nothing while the paid paths are followed.
     /// </summary>
     public float TotalPathCost()
     {
-        return bees.Sum(b => b.PathLength) * _costPerUnit;
+        return _isMoving ? 0 : bees.Sum(b => b.PathLength) * _costPerUnit;
     }
 
     public BeeScript GetBeeScript(string tag)
@@ -255,6 +255,7 @@ public class GameControl : Singleton<GameControl>
             restartable.RestoreState();
         }
         blanc = maxBlanc;
+        _midpointCount = 0;
         foreach (BeeScript bee in bees)
         {
             bee.ClearPath();

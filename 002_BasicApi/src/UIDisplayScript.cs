@@ -15,11 +15,15 @@ public class UIDisplayScript : Singleton<UIDisplayScript>
     }
 
     /// <summary>
-    /// Deactivates and forgets the added canvas whose GameObject has that name.
+    /// Deactivates and forgets the added canvas whose GameObject has that name, else the scene's one.
     /// </summary>
     public void Close(string canvasName)
     {
         CanvasBase canvas = _canvases.Find(c => c.name == canvasName);
+        if (!canvas)
+        {
+            canvas = FindObjectsOfType<CanvasBase>().FirstOrDefault(c => c.name == canvasName);
+        }
         if (canvas)
         {
             canvas.gameObject.SetActive(false);
