@@ -57,6 +57,8 @@ public class DialogCanvasTests : SceneTest
     public void StartAndMidpoint()
     {
         Scene("1_4");
+        Canvas();
+        Assert.Same(dialogs, DialogCanvas.Instance);
         Assert.Equal("Who dares to enter my garden?", Shown(new Vector2(0, 3.5f), "neutral").text);
         EngineHost.Frames(150);
         Assert.False(dialogs.IsPlaying());
@@ -126,13 +128,16 @@ public class DialogCanvasTests : SceneTest
     {
         Scene("1_3");
         int done = 0;
+        DialogSequence ouch = Singleton<StringManager>.Instance.GetDialogSequence("D_ouch");
         for (int i = 0; i < 4; i++)
         {
-            dialogs.PlayInstantSequence(Singleton<StringManager>.Instance.GetDialogSequence("D_ouch"), null, s => done++);
+            dialogs.PlayInstantSequence(i == 0 ? ouch : Singleton<StringManager>.Instance.GetDialogSequence("D_ouch"), null, s => done++);
         }
         Assert.True(dialogs.IsPlaying());
+        dialogs.QueueSequence(ouch, null, s => done++);
         EngineHost.Frames(200);
-        Assert.Equal(3, done);
+        Assert.Equal(4, done);
+        Assert.Empty(Get<List<DialogCanvas.SequenceState>>(dialogs, "_queuedSequences"));
         Assert.False(dialogs.IsPlaying());
     }
 

@@ -47,6 +47,7 @@ public class LevelPlayTests : SceneTest
         Stick(1, 0, 5);
         Assert.Equal(4.6f, red.DisplayTouchPositions[3].x, 3);
         Assert.Equal(30, game.TotalPathCost(), 3);
+        Set(IntroManager.Instance, "_instance", null);
         Press("EndPath");
         Press("EndPath");
         Assert.True(game.blanc < 0.001f && !cursor.enabled);
@@ -123,6 +124,8 @@ public class LevelPlayTests : SceneTest
         mover.RestoreState();
         EngineHost.Frame();
         Assert.Equal(0.2f, mover.transform.position.x, 4);
+        mover.MoveTowards(Vector3.left, true);
+        Assert.Equal(0.1f, mover.transform.position.x, 4);
     }
 
     [Fact]

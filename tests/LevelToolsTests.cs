@@ -27,6 +27,9 @@ public class LevelToolsTests : SceneTest
         shadow.position = Vector3.zero;
         blue.ResetPath();
         Assert.Equal(-9999, shadow.position.x);
+        Object.Destroy(go);
+        Assert.Null(GameObject.Find("EShadow_E"));
+        blue.OnSelected(true);
     }
 
     [Fact]

@@ -126,6 +126,7 @@ public class CrystalIndicator : MonoBehaviour
 		//If crystal is active, deactivate
 		DOTween.Kill(_crystal1Fill.transform);
 		DOTween.Kill(_crystal1Fill.rectTransform);
+		DOTween.Kill(_crystal1Fill.transform.parent.GetComponent<Image>());
 		// Restores the parent image that the first crystal fades out.
 		ColourTools.SetAlpha(_crystal1Fill.transform.parent.GetComponent<Image>(), 1f);
 

@@ -93,6 +93,7 @@ public class DialogCanvas : CanvasBase
         if (_instance != null && _instance != this)
         {
             UnityEngine.Object.Destroy(base.gameObject);
+            return;
         }
         _instance = this;
         _canvas = GetComponent<Canvas>();
@@ -223,15 +224,15 @@ public class DialogCanvas : CanvasBase
         if (sequenceState._currentDialogId + 1 >= sequenceState._sequence.Dialogs.Count)
         {
             sequenceState._state = PlayingState.Played;
-            // The callback runs before the Ordered sequence leaves the queue, so it still sees
-            // that sequence at the head, and anything it queues lands behind it. Only Ordered
-            // sequences are removed here.
+            // The callback runs before the sequence leaves the queue, so it still sees that
+            // sequence at the head, and anything it queues lands behind it. Only the queue's own
+            // head is removed here, whatever its behaviour.
             if (sequenceState._completeCallback != null)
             {
                 sequenceState._completeCallback(sequenceState._sequence);
             }
             print("[DC] Dialog sequence " + sequenceState._sequence.SequenceId + " ended");
-            if (sequenceState._sequence.AnyBehaviour == DialogBehaviour.Ordered)
+            if (_queuedSequences.Count > 0 && _queuedSequences[0] == sequenceState)
             {
                 _queuedSequences.RemoveAt(0);
             }
@@ -241,6 +242,12 @@ public class DialogCanvas : CanvasBase
             sequenceState._currentDialogId++;
             Dialog dialog = sequenceState._sequence.Dialogs[sequenceState._currentDialogId];
             SingleDialogObject dialogHolder = GetDialogHolder(dialog.Speaker);
+            // With every holder of the speaker's pool busy, the line is skipped like an empty one.
+            if (dialogHolder == null)
+            {
+                PlayNextDialog(sequenceState, dialog, null);
+                return;
+            }
             GameObject speaker = GetSpeaker(sequenceState, dialog.Speaker);
             dialogHolder.ParentObject = speaker;
             dialogHolder.InUse = true;
@@ -402,7 +409,11 @@ public class DialogCanvas : CanvasBase
         {
             sequenceState._completeCallback += delegate
             {
-                dialogHolder.ResetHolder();
+                // The holder was freed when its line ended; in use again, it is another bubble's.
+                if (!dialogHolder.InUse)
+                {
+                    dialogHolder.ResetHolder();
+                }
             };
             GameObject speaker = GetSpeaker(sequenceState, dialog.Speaker);
             dialogHolder.ParentObject = speaker;

@@ -128,7 +128,8 @@ public class DirectMover : AbstractMover, IRestartable
 	{
 		if (forceMove)
 		{
-			// Forcing runs one step now and sets the flag to skip the next update.
+			// Forcing starts the move, runs one step now and sets the flag to skip the next update.
+			this.MoveTowards(destination);
 			this._isForcing = true;
 			this.ForceMove();
 			this._skipNextUpdate = true;

@@ -55,6 +55,31 @@ public class EnemyMoveShadow : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// The shadow goes with its enemy, and the bees stop calling into it. When the level itself is
+    /// unloaded, both go with it.
+    /// </summary>
+    void OnDestroy()
+    {
+        if (!_shadowSprite || !Singleton<GameControl>.Instance)
+        {
+            return;
+        }
+        Destroy(_shadowSprite.gameObject);
+        foreach (BeeScript bee in Singleton<GameControl>.Instance.bees)
+        {
+            if (bee == null)
+            {
+                return;
+            }
+
+            bee.OnDrawBegin -= OnBeeDrawBegin;
+            bee.OnDrawUpdate -= OnBeeDrawing;
+            bee.OnDrawEnd -= OnBeeDrawEnd;
+            bee.OnDrawResetPath -= OnBeeDrawEnd;
+        }
+    }
+
     void OnBeeDrawBegin(BeeScript bee, bool isFirst)
     {
         // Only the first drawing hides the enemy and shows the shadow at the enemy's spawn point.

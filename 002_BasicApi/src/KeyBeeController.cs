@@ -378,7 +378,7 @@ public class KeyBeeController : IngameInitializable
 		{
 			// EndPath starts play when every bee has a path and nothing blocks it. Otherwise it
 			// finishes the path being drawn at the current point.
-			if (GameControl.Instance.BeesPathReady() && !GameControl.Instance.IsMoving() && !UIDisplayScript.Instance.CheckScreensActive(null) && !IntroManager.Instance.IntroOngoing && GameControl.Instance.GetCanDraw())
+			if (GameControl.Instance.BeesPathReady() && !GameControl.Instance.IsMoving() && !UIDisplayScript.Instance.CheckScreensActive(null) && !(IntroManager.Instance && IntroManager.Instance.IntroOngoing) && GameControl.Instance.GetCanDraw())
 			{
 				GameControl.Instance.Play();
 			}

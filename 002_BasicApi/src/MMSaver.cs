@@ -43,9 +43,9 @@ public class MMSaver : MonoBehaviour
         // save with no folder or no numbered files gets 0.
         int nextNumber = GetLastFileNumber() + 1;
         SaveCollider(nextNumber);
-        // Capture waits for end of frame and writes the JSON 1 s later, so this 2 s delay runs the
-        // background capture after the collider file is written.
-        TweenUtilities.RunAfterDelay(() => SaveLevelBackground(nextNumber), 2f);
+        // Capture waits for end of frame and writes the JSON 1 s later, and its sprite fades out over
+        // 2.3 s, so this 2.5 s delay runs the background capture after both.
+        TweenUtilities.RunAfterDelay(() => SaveLevelBackground(nextNumber), 2.5f);
     }
 
     private void SaveCollider(int nextNumber)
@@ -94,6 +94,7 @@ public class MMSaver : MonoBehaviour
         TextureScale.Bilinear(picBytes, scaledWidth, 2048);
         string filePath = LevelScreenshotPath + nextNumber + ".png";
         SaveTextureToFile(filePath, picBytes);
+        Destroy(picBytes);
         Singleton<MMToolDisplayText>.Instance.FlashSaveText("Background saved to " + filePath);
         // Screenshot renders synchronously, so the renderers can be restored straight after it.
         foreach (MMTriangle t in disabledTriangles)
@@ -118,6 +119,12 @@ public class MMSaver : MonoBehaviour
         tex.ReadPixels(GameViewHelper.GetRect(), 0, 0);
         tex.Apply();
 
+        // The previous capture's sprite and texture are freed before they are replaced.
+        if (_screenshotSpriteRenderer.sprite)
+        {
+            Destroy(_screenshotSpriteRenderer.sprite.texture);
+            Destroy(_screenshotSpriteRenderer.sprite);
+        }
         var ssSprite = Sprite.Create(tex, new Rect(0.0f, 0.0f, tex.width, tex.height), new Vector2(0.5f, 0.5f));
         _screenshotSpriteRenderer.sprite = ssSprite;
         _screenshotSpriteRenderer.SetAlpha(1f);
@@ -194,6 +201,7 @@ public class MMSaver : MonoBehaviour
         int resWidth = Camera.main.pixelWidth;
         int resHeight = Camera.main.pixelHeight;
         var camera = Camera.main;
+        var clearFlags = camera.clearFlags;
         camera.clearFlags = CameraClearFlags.Depth;
         var rt = new RenderTexture(resWidth, resHeight, 32);
         camera.targetTexture = rt;
@@ -203,11 +211,11 @@ public class MMSaver : MonoBehaviour
         screenShot.ReadPixels(new Rect(0, 0, resWidth, resHeight), 0, 0);
         screenShot.Apply();
 
-        // Target and active texture are cleared so the camera draws to the screen again and later
-        // ReadPixels calls read the screen.
+        // Target and active texture are cleared and the clear mode restored, so the camera draws to
+        // the screen again and later ReadPixels calls read the screen.
         camera.targetTexture = null;
         RenderTexture.active = null;
-        camera.clearFlags = CameraClearFlags.Skybox;
+        camera.clearFlags = clearFlags;
         // Only the render texture is freed; the caller owns the returned Texture2D.
         Destroy(rt);
         return screenShot;
