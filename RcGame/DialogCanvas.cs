@@ -82,7 +82,7 @@ public class DialogCanvas : CanvasBase
 
     public void DisableCanvas()
     {
-        if ((bool)_canvas)
+        if (_canvas)
         {
             _canvas.enabled = false;
         }
@@ -102,7 +102,7 @@ public class DialogCanvas : CanvasBase
 
     private GameObject GetNeutralObject()
     {
-        if ((bool)_neutralObject)
+        if (_neutralObject)
         {
             return _neutralObject;
         }
@@ -115,40 +115,39 @@ public class DialogCanvas : CanvasBase
         _hueyDialogs = new List<SingleDialogObject>();
         _saturaDialogs = new List<SingleDialogObject>();
         _neutralDialogs = new List<SingleDialogObject>();
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < HUEY_DIALOG_COUNT; i++)
         {
-            SingleDialogObject singleDialogObject;
             // Each holder reports its completion to PlayNextDialog. Z is zeroed so the bubble sits
             // on the canvas plane.
-            singleDialogObject = UnityEngine.Object.Instantiate(_hueyDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
+            SingleDialogObject singleDialogObject = UnityEngine.Object.Instantiate(_hueyDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
 
             _hueyDialogs.Add(singleDialogObject);
             singleDialogObject.GetComponent<RectTransform>().transform.LocalZ(0f);
             singleDialogObject.OnDialogComplete += PlayNextDialog;
             singleDialogObject.Deactivate();
         }
-        for (int j = 0; j < 3; j++)
+        for (int j = 0; j < SATURA_DIALOG_COUNT; j++)
         {
-            SingleDialogObject singleDialogObject2 = UnityEngine.Object.Instantiate(_saturaDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
-            _saturaDialogs.Add(singleDialogObject2);
-            singleDialogObject2.GetComponent<RectTransform>().transform.LocalZ(0f);
-            singleDialogObject2.OnDialogComplete += PlayNextDialog;
-            singleDialogObject2.Deactivate();
+            SingleDialogObject singleDialogObject = UnityEngine.Object.Instantiate(_saturaDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
+            _saturaDialogs.Add(singleDialogObject);
+            singleDialogObject.GetComponent<RectTransform>().transform.LocalZ(0f);
+            singleDialogObject.OnDialogComplete += PlayNextDialog;
+            singleDialogObject.Deactivate();
         }
-        for (int k = 0; k < 2; k++)
+        for (int k = 0; k < NEUTRAL_DIALOG_COUNT; k++)
         {
-            SingleDialogObject singleDialogObject3 = UnityEngine.Object.Instantiate(_neutralDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
-            _neutralDialogs.Add(singleDialogObject3);
-            singleDialogObject3.GetComponent<RectTransform>().transform.LocalZ(0f);
-            singleDialogObject3.OnDialogComplete += PlayNextDialog;
-            singleDialogObject3.Deactivate();
+            SingleDialogObject singleDialogObject = UnityEngine.Object.Instantiate(_neutralDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
+            _neutralDialogs.Add(singleDialogObject);
+            singleDialogObject.GetComponent<RectTransform>().transform.LocalZ(0f);
+            singleDialogObject.OnDialogComplete += PlayNextDialog;
+            singleDialogObject.Deactivate();
         }
         _neutralObject = new GameObject("NeutralPoint");
     }
 
     private void Start()
     {
-        if ((bool)UIDisplayScript.Instance)
+        if (UIDisplayScript.Instance)
         {
             UIDisplayScript.Instance.AddExistingCanvas(this);
         }
@@ -176,16 +175,16 @@ public class DialogCanvas : CanvasBase
             return;
         }
         // Queued dialogs wait while an intro is running.
-        if ((bool)IntroManager.Instance && IntroManager.Instance.IntroOngoing)
+        if (IntroManager.Instance && IntroManager.Instance.IntroOngoing)
         {
             return;
         }
-        if ((bool)_canvas && (bool)_canvas.worldCamera)
+        if (_canvas && _canvas.worldCamera)
         {
             // The neutral anchor follows the screen every frame: centred horizontally, at 85% of
             // the height on widescreen and 95% otherwise. On a 1080-pixel-tall screen that is 918
             // or 1026 pixels up.
-            GetNeutralObject().transform.position = _canvas.worldCamera.ScreenToWorldPoint(new Vector3(0.5f * (float)Screen.width, (!GeneralTools.IsWidescreen()) ? (0.95f * (float)Screen.height) : (0.85f * (float)Screen.height), 0f));
+            GetNeutralObject().transform.position = _canvas.worldCamera.ScreenToWorldPoint(new Vector3(0.5f * Screen.width, (!GeneralTools.IsWidescreen()) ? (0.95f * Screen.height) : (0.85f * Screen.height), 0f));
             PlayNextDialogSequence();
         }
     }
@@ -259,8 +258,7 @@ public class DialogCanvas : CanvasBase
             {
                 dialogHolder.Italics = false;
             }
-            bool flag = dialogHolder.PopulateDialogHolder(sequenceState, dialog);
-            if (flag)
+            if (dialogHolder.PopulateDialogHolder(sequenceState, dialog))
             {
                 dialogHolder.Show();
             }
@@ -351,20 +349,20 @@ public class DialogCanvas : CanvasBase
         {
             return sequenceState._speakerToObjectMap[speaker];
         }
-        if (speaker == "Huey" && (bool)GameControl.Instance && (bool)GameControl.Instance.GetBee(Tags.BLUE))
+        if (speaker == "Huey" && GameControl.Instance && GameControl.Instance.GetBee(Tags.BLUE))
         {
             return GameControl.Instance.GetBee(Tags.BLUE);
         }
-        if (speaker == "Satura" && (bool)GameControl.Instance && (bool)GameControl.Instance.GetBee(Tags.RED))
+        if (speaker == "Satura" && GameControl.Instance && GameControl.Instance.GetBee(Tags.RED))
         {
             return GameControl.Instance.GetBee(Tags.RED);
         }
         if (speaker == "Boss")
         {
-            GameObject gameObject = GameObject.Find("Void");
-            if ((bool)gameObject)
+            GameObject boss = GameObject.Find("Void");
+            if (boss)
             {
-                return gameObject;
+                return boss;
             }
         }
         return GetNeutralObject();
@@ -405,7 +403,7 @@ public class DialogCanvas : CanvasBase
         SingleDialogObject dialogHolder = GetDialogHolder(dialog.Speaker);
         // If every holder for this speaker is busy, nothing is shown and the completion callback
         // is never invoked.
-        if ((bool)dialogHolder)
+        if (dialogHolder)
         {
             sequenceState._completeCallback += delegate
             {
@@ -455,7 +453,7 @@ public class DialogCanvas : CanvasBase
         {
             DialogObjectMapper mapper = DialogObjectMapper.GetMapper(sequenceString);
             Dictionary<string, GameObject> map = null;
-            if ((bool)mapper)
+            if (mapper)
             {
                 map = mapper.GetMap();
             }
@@ -479,7 +477,7 @@ public class DialogCanvas : CanvasBase
         {
             DialogObjectMapper mapper = DialogObjectMapper.GetMapper(sequenceString);
             Dictionary<string, GameObject> map = null;
-            if ((bool)mapper)
+            if (mapper)
             {
                 map = mapper.GetMap();
             }
@@ -511,7 +509,7 @@ public class DialogCanvas : CanvasBase
         {
             DialogObjectMapper mapper = DialogObjectMapper.GetMapper(sequenceString);
             Dictionary<string, GameObject> map = null;
-            if ((bool)mapper)
+            if (mapper)
             {
                 map = mapper.GetMap();
             }
