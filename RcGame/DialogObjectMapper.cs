@@ -23,13 +23,13 @@ public class DialogObjectMapper : MonoBehaviour
 	/// </summary>
 	public static DialogObjectMapper GetMapper(string dialogSequenceId)
 	{
-		DialogObjectMapper[] maps = FindObjectsOfType<DialogObjectMapper>();
+		DialogObjectMapper[] mappers = FindObjectsOfType<DialogObjectMapper>();
 
-		foreach(DialogObjectMapper map in maps)
+		foreach(DialogObjectMapper mapper in mappers)
 		{
-			if (map.IsDialog(dialogSequenceId))
+			if (mapper.IsDialog(dialogSequenceId))
 			{
-				return map;
+				return mapper;
 			}
 		}
 
@@ -43,7 +43,7 @@ public class DialogObjectMapper : MonoBehaviour
 
 	public Dictionary<string, GameObject> GetMap()
 	{
-		Dictionary<string, GameObject> test = new Dictionary<string, GameObject>();
+		Dictionary<string, GameObject> speakerMap = new Dictionary<string, GameObject>();
 
 		// Missing or empty maps give null, not an empty dictionary. A duplicate speaker name makes
 		// Add throw.
@@ -54,11 +54,11 @@ public class DialogObjectMapper : MonoBehaviour
 
 		foreach(DialogObjectMap map in this._maps)
 		{
-			test.Add(map.SpeakerName, map.SpeakerObject);
+			speakerMap.Add(map.SpeakerName, map.SpeakerObject);
 		}
 
 
-		return test;
+		return speakerMap;
 	}
 
 	public GameObject GetObject(string speaker)

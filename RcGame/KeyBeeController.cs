@@ -294,8 +294,6 @@ public class KeyBeeController : IngameInitializable
 	}
 	private void HandleMovement()
 	{
-		bool test = true;
-
 		if (GameControl.Instance && (GameControl.Instance.bees == null || GameControl.Instance.bees.Count <= 0) || GameControl.Instance == false)
 		{
 			return;
@@ -329,7 +327,7 @@ public class KeyBeeController : IngameInitializable
 
 		// After a switch, the first stick input beyond the 0.005 dead zone selects the new bee,
 		// once.
-		if (!activeBee.IsDrawing && _isTempSelected != null && _isTempSelected == test)
+		if (!activeBee.IsDrawing && _isTempSelected == true)
 		{
 			if (Mathf.Abs(Input.GetAxis("Horizontal")) >= 0.005f || Mathf.Abs(Input.GetAxis("Vertical")) >= 0.005f)
 			{
@@ -365,8 +363,7 @@ public class KeyBeeController : IngameInitializable
 		if (reDraw)
 		{
 			Vector3 finalPosition;
-			bool r = activeBee.AddManualPoint(this._currentDrawingPosition, out finalPosition);
-			if (r)
+			if (activeBee.AddManualPoint(this._currentDrawingPosition, out finalPosition))
 			{
 				// AddManualPoint may move the point, and the moved point is where the next frame
 				// continues from.
@@ -400,16 +397,16 @@ public class KeyBeeController : IngameInitializable
 			GameControl.Instance.bees[_selectedBeeId].RunOnSwitchCharacter(false);
 			return;
 		}
-		int key = _selectedBeeId;
+		int previousBeeId = _selectedBeeId;
 		// Wraps around, so with 2 bees the ids go 0, 1, 0.
 		_selectedBeeId = (_selectedBeeId + 1) % _beeCount;
 
-		if (GameControl.Instance.bees[key].isValidPath == false)
+		if (GameControl.Instance.bees[previousBeeId].isValidPath == false)
 		{
-			GameControl.Instance.bees[key].OnDeSelected(true, true);
+			GameControl.Instance.bees[previousBeeId].OnDeSelected(true, true);
 		}
 
-		GameControl.Instance.bees[key].SetBeeSelectedGlow(false);
+		GameControl.Instance.bees[previousBeeId].SetBeeSelectedGlow(false);
 
 		GameControl.Instance.bees[_selectedBeeId].SetBeeSelectedGlow(true);
 		GameControl.Instance.bees[_selectedBeeId].RunOnSwitchCharacter(true);

@@ -86,15 +86,15 @@ public class MMSaver : MonoBehaviour
                 disabledTriangles.Add(t);
             }
         }
-        Texture2D picBytes = Screenshot();
+        Texture2D picture = Screenshot();
         // Scales to a fixed height of 2048 keeping the aspect ratio, e.g. 1920x1080 gives ratio
         // 1.896 and width (int)3640.9 = 3640.
-        var ratio = 2048f / picBytes.height;
-        var scaledWidth = (int)(ratio * picBytes.width);
-        TextureScale.Bilinear(picBytes, scaledWidth, 2048);
+        var ratio = 2048f / picture.height;
+        var scaledWidth = (int)(ratio * picture.width);
+        TextureScale.Bilinear(picture, scaledWidth, 2048);
         string filePath = LevelScreenshotPath + nextNumber + ".png";
-        SaveTextureToFile(filePath, picBytes);
-        Destroy(picBytes);
+        SaveTextureToFile(filePath, picture);
+        Destroy(picture);
         Singleton<MMToolDisplayText>.Instance.FlashSaveText("Background saved to " + filePath);
         // Screenshot renders synchronously, so the renderers can be restored straight after it.
         foreach (MMTriangle t in disabledTriangles)
@@ -151,8 +151,8 @@ public class MMSaver : MonoBehaviour
         // PolygonCollider2D from the new sprite before it is read.
         TweenUtilities.RunAfterDelay(() =>
         {
-            PolygonCollider2D ssPolyCollider3d = _ssCollider.GetComponent<PolygonCollider2D>();
-            JSONObject ssSerialized = LevelSerializable.SerializePolygonCollider2D(ssPolyCollider3d);
+            PolygonCollider2D ssPolyCollider = _ssCollider.GetComponent<PolygonCollider2D>();
+            JSONObject ssSerialized = LevelSerializable.SerializePolygonCollider2D(ssPolyCollider);
 
             var pathname = SavedColliderPath + nextNumber + ".json";
             // Overwrites any file with the same number and writes the JSON pretty-printed.
@@ -173,8 +173,7 @@ public class MMSaver : MonoBehaviour
             return -1;
         }
 
-        string[] fileList;
-        fileList = Directory.GetFiles("Ignored");
+        string[] fileList = Directory.GetFiles("Ignored");
 
         int lastFileNumber = -1;
         foreach (string s in fileList)
