@@ -63,7 +63,6 @@ public class DirectMover : AbstractMover, IRestartable
 		this._isMoving = this._savedState._isMoving;
 		this._destination = this._savedState._destination;
 		this._firstUpdate = this._savedState._firstUpdate;
-		this._firstUpdate = this._savedState._firstUpdate;
 		this._skipNextUpdate = this._savedState._skipNextUpdate;
 		_isForcing = this._savedState._isForcing;
 	}

@@ -163,7 +163,6 @@ public class TrapScript : LevelSerializable, IRestartable {
 	void SpawnMist(float spawnProportion, Vector2 pos){
 		GameObject mist = Instantiate (_mistPrefab);
 		ParticleSystem ps = mist.GetComponent<ParticleSystem>();
-		var main = ps.main;
 
 		mist.transform.position = pos;
 		mist.transform.SetParent (transform);
@@ -201,7 +200,6 @@ public class TrapScript : LevelSerializable, IRestartable {
 
 		Vector2 pointACopy = pointA.position;
 		Vector2 dir = (pointB.position - pointA.position).normalized;
-		Vector2 center = pointACopy + 0.5f * (Vector2)(pointB.position - pointA.position);
 		for (int i = 0; i < NumSpritesToSpawn; ++i) {
 			Vector2 adjustedPos = pointACopy;
 			if (i == 0) {
@@ -227,7 +225,6 @@ public class TrapScript : LevelSerializable, IRestartable {
 
 		Vector2 pointACopy = pointA.position;
 		Vector2 dir = (pointB.position - pointA.position).normalized;
-		Vector2 center = pointACopy + 0.5f * (Vector2)(pointB.position - pointA.position);
 		for (int i = 0; i < NumSpritesToSpawn; ++i) {
 			SpawnMist(1.0f / NumSpritesToSpawn, pointACopy);
 			Vector2 adjustedPos = pointACopy;
@@ -275,7 +272,6 @@ public class TrapScript : LevelSerializable, IRestartable {
 	public void UpdateMistColour(Color? colour, Color? topColour)
 	{
 		foreach (var mist in _mistList) {
-			var main = mist.main;
 			var col = mist.colorOverLifetime;
 
 			var grad = col.color.gradient;
@@ -360,13 +356,13 @@ public class TrapScript : LevelSerializable, IRestartable {
 	}
 
 	void UpdateMistSprite () {
-		foreach (var ps in _mistSpriteList) {
+		foreach (var mistSprite in _mistSpriteList) {
 			if (!bIsActivated) {
-				ps.DOKill ();
-				ps.DOFade (0.0f, 0.5f);
+				mistSprite.DOKill ();
+				mistSprite.DOFade (0.0f, 0.5f);
 			} else {
-				ps.DOKill ();
-				ps.DOFade (1.0f, 0.5f);
+				mistSprite.DOKill ();
+				mistSprite.DOFade (1.0f, 0.5f);
 			}
 		}
 	}
