@@ -92,7 +92,7 @@ public class DialogCanvas : CanvasBase
     {
         if (_instance != null && _instance != this)
         {
-            UnityEngine.Object.Destroy(base.gameObject);
+            Destroy(gameObject);
             return;
         }
         _instance = this;
@@ -119,7 +119,7 @@ public class DialogCanvas : CanvasBase
         {
             // Each holder reports its completion to PlayNextDialog. Z is zeroed so the bubble sits
             // on the canvas plane.
-            SingleDialogObject singleDialogObject = UnityEngine.Object.Instantiate(_hueyDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
+            SingleDialogObject singleDialogObject = Instantiate(_hueyDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
 
             _hueyDialogs.Add(singleDialogObject);
             singleDialogObject.GetComponent<RectTransform>().transform.LocalZ(0f);
@@ -128,7 +128,7 @@ public class DialogCanvas : CanvasBase
         }
         for (int j = 0; j < SATURA_DIALOG_COUNT; j++)
         {
-            SingleDialogObject singleDialogObject = UnityEngine.Object.Instantiate(_saturaDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
+            SingleDialogObject singleDialogObject = Instantiate(_saturaDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
             _saturaDialogs.Add(singleDialogObject);
             singleDialogObject.GetComponent<RectTransform>().transform.LocalZ(0f);
             singleDialogObject.OnDialogComplete += PlayNextDialog;
@@ -136,7 +136,7 @@ public class DialogCanvas : CanvasBase
         }
         for (int k = 0; k < NEUTRAL_DIALOG_COUNT; k++)
         {
-            SingleDialogObject singleDialogObject = UnityEngine.Object.Instantiate(_neutralDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
+            SingleDialogObject singleDialogObject = Instantiate(_neutralDialogPrefab, Vector3.zero, Quaternion.identity, _rectTransform).GetComponent<SingleDialogObject>();
             _neutralDialogs.Add(singleDialogObject);
             singleDialogObject.GetComponent<RectTransform>().transform.LocalZ(0f);
             singleDialogObject.OnDialogComplete += PlayNextDialog;
